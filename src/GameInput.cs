@@ -321,6 +321,7 @@ public class GameInput : MonoBehaviour
 		}
 		
 		GatheriPhoneInput ();
+		GatherPCInput ();
 		
 		inputGathered = true;
 

@@ -331,7 +331,7 @@ public class GameOverScreen : GameScreen
 	{
 		int num = 0;
 		foreach (LevelButtonData lbd in LevelGallery.levelButtonDataDictionary.Values) {
-			if (lbd.type == LevelButtonData.Type.Level && lbd.levelType == LevelButtonData.LevelType.Normal) {
+			if (lbd.type == LevelButtonData.ButtonType.level && lbd.levelType == LevelButtonData.LevelType.Normal) {
 				if (lbd.Stars >= 5)
 					++num;
 			}
@@ -343,7 +343,7 @@ public class GameOverScreen : GameScreen
 	{
 		int num = 0;
 		foreach (LevelButtonData lbd in LevelGallery.levelButtonDataDictionary.Values) {
-			if (lbd.type == LevelButtonData.Type.Level && lbd.levelType == LevelButtonData.LevelType.Awesome) {
+			if (lbd.type == LevelButtonData.ButtonType.level && lbd.levelType == LevelButtonData.LevelType.Awesome) {
 				if (!lbd.Locked)
 					++num;
 			}

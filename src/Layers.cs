@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layers
+{
+	public const int playerLayer = 8;
+}

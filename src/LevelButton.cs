@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelButton : Button
+{
+	public LevelButtonData Data;
+}
