@@ -16,7 +16,7 @@ static class Program
 		RunUntil (() => Application.loadedLevelName == "MenuScene", 10f);
 		Run (3f);
 		Console.WriteLine ("[host] the head turns onto the Cardboard play button");
-		Scenes.Head.LookAt (Scenes.CardboardPlay);
+		GameObject.Find ("Head").transform.LookAt (GameObject.Find ("CardboardPlay").transform);
 		RunUntil (() => Application.loadedLevelName == "GameplayScene", 10f);
 		Console.WriteLine ("[host] the gaze holds on the jump panel as the view tilts down");
 		RunUntil (() => !CardboardManager.singleton.clickToStartUI.activeSelf, 10f);
@@ -24,7 +24,8 @@ static class Program
 		Player.singleton.rigidbody.velocity = new Vector3 (0, -25, 0);
 		RunUntil (() => Player.singleton.transform.position.y < 110f, 20f);
 		Console.WriteLine ("[host] the player steers into the bird's path");
-		Player.singleton.transform.position = new Vector3 (Scenes.Bird.position.x, 110f, Scenes.Bird.position.z);
+		Vector3 bird = GameObject.Find ("Bird").transform.position;
+		Player.singleton.transform.position = new Vector3 (bird.x, 110f, bird.z);
 		RunUntil (() => Player.singleton.transform.position.y < 60f, 20f);
 		Console.WriteLine ("[host] the landing: GameController.EndGame(true)");
 		Player.singleton.rigidbody.velocity = Vector3.zero;

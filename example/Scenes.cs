@@ -8,9 +8,8 @@ public static class Scenes
 {
 	public const int uiLayer = 5;
 
-	/// <summary>The scenes built so far, in order, and the objects that the host turns or watches.</summary>
+	/// <summary>The scenes built so far, in order.</summary>
 	public static readonly List<string> Loaded = new List<string> ();
-	public static Transform Head, CardboardPlay, Plate, Bird;
 
 	public static void Build (string scene)
 	{
@@ -132,19 +131,18 @@ public static class Scenes
 		cad.listText.gameObject.SetActive (false);
 
 		// The Cardboard head gazes through CardboardClickManager; the ring under it fills.
-		Head = Add<Camera> ("Head", Vector3.zero).transform;
+		var head = Add<Camera> ("Head", Vector3.zero).transform;
 		var gaze = Add<CardboardClickManager> ("CardboardClickManager");
-		gaze.centerCamera = Head.gameObject;
+		gaze.centerCamera = head.gameObject;
 		gaze.uiLayer = 1 << uiLayer;
-		gaze.cursor = Make ("CursorRing", Vector3.forward, Head);
+		gaze.cursor = Make ("CursorRing", Vector3.forward, head);
 		gaze.cursorTimerRenderer = gaze.cursor.AddComponent<Renderer> ();
-		var ring = Add<CursorController> ("CursorTimer", Vector3.forward, Head);
-		ring.cam = Head.GetComponent<Camera> ();
+		var ring = Add<CursorController> ("CursorTimer", Vector3.forward, head);
+		ring.cam = head.GetComponent<Camera> ();
 		ring.cursorTimerRenderer = ring.gameObject.AddComponent<Renderer> ();
-		CardboardPlay = Make ("CardboardPlay", new Vector3 (6, 0, 8)).transform;
-		CardboardPlay.gameObject.layer = uiLayer;
-		Box (CardboardPlay, new Vector3 (3, 3, 3));
-		CardboardPlay.gameObject.AddComponent<CardboardClickToPlay> ();
+		var cardboardPlay = Add<CardboardClickToPlay> ("CardboardPlay", new Vector3 (6, 0, 8));
+		cardboardPlay.gameObject.layer = uiLayer;
+		Box (cardboardPlay, new Vector3 (3, 3, 3));
 
 		var main = Add<MainScreen> ("MainScreen");
 		main.cameras = new[] { Cam ("MenuCamera", new Vector3 (0, 50, 0)) };
@@ -309,7 +307,6 @@ public static class Scenes
 
 		var plate = Add<AcceleratorPlate> ("AcceleratorPlate", new Vector3 (0, 150, 0), level.transform);
 		plate.gameObject.AddComponent<Renderer> ();
-		Plate = plate.transform;
 		Box (plate, new Vector3 (20, 1, 20), true);
 		plate.timeToAccelerate = 2f;
 		plate.yDragWithAccelerator = .2f;
@@ -317,6 +314,14 @@ public static class Scenes
 		plate.accelPlateHitClip = Clip ("accelPlateHit");
 		plate.decelPlateHitClip = Clip ("decelPlateHit");
 		plate.plateHitClips = Clips ("plateHit", 2);
+
+		var bearhug = Add<BearhugPlate> ("BearhugPlate", new Vector3 (50, 150, 0), level.transform);
+		bearhug.gameObject.AddComponent<Renderer> ();
+		Box (bearhug, new Vector3 (20, 1, 20), true);
+		bearhug.duration = 3f;
+		bearhug.bearStartClip = Clip ("bearStart");
+		bearhug.bearEndClip = Clip ("bearEnd");
+		bearhug.plateHitClips = plate.plateHitClips;
 
 		var piece = Add<Renderer> ("ConfettiPiece");
 		piece.gameObject.SetActive (false);
@@ -328,7 +333,6 @@ public static class Scenes
 		var bird = Add<Bird> ("Bird", new Vector3 (0, 100, 0), level.transform);
 		bird.gameObject.AddComponent<Rigidbody> ();
 		Box (bird, new Vector3 (4, 4, 4), true);
-		Bird = bird.transform;
 		bird.gameObject.AddComponent<Animation> ().clip = new AnimationClip { name = "fly" };
 		bird.birdDeathClip = Clip ("birdDeath");
 		bird.birdAwardClip = Clip ("birdAward");

@@ -7,8 +7,8 @@ public class PlateTests
 	public void AcceleratorPlateOverridesDragUntilItsTimeRunsOut ()
 	{
 		World.Load ("GameplayScene");
-		var plate = Scenes.Plate.GetComponent<AcceleratorPlate> ();
-		Player.singleton.transform.position = Scenes.Plate.position;
+		var plate = GameObject.Find ("AcceleratorPlate").GetComponent<AcceleratorPlate> ();
+		Player.singleton.transform.position = plate.transform.position;
 		World.Run (.1f);
 		Assert.Equal (.2f, Player.singleton.dragYInAirOverride);
 		Assert.Equal (1, GameController.singleton.levelScore.plateCount);

@@ -26,6 +26,7 @@ namespace UnityEngine
 			}
 		}
 
+		public int childCount { get { return children.Count; } }
 		bool root { get { return (object)parentValue == null; } }
 		public Vector3 position { get { return root ? localPosition : parent.TransformPoint (localPosition); } set { localPosition = root ? value : parent.InverseTransformPoint (value); } }
 		public Quaternion rotation { get { return root ? localRotation : parent.rotation * localRotation; } set { localRotation = root ? value : Quaternion.Inverse (parent.rotation) * value; } }

@@ -76,6 +76,7 @@ namespace UnityEngine
 		{
 			string level = pendingLevel;
 			pendingLevel = null;
+			HasQuit = false;
 			foreach (GameObject go in objects.Where (o => o.transform.parent == null).ToList ())
 				DestroyNow (go);
 			routines.Clear ();

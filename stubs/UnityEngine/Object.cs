@@ -91,6 +91,8 @@ namespace UnityEngine
 			Host.objects.Add (this);
 		}
 
+		public static GameObject Find (string name) { return Host.objects.FirstOrDefault (o => o.activeInHierarchy && o.name == name); }
+
 		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy { get { return activeSelfValue && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
