@@ -1,6 +1,6 @@
 // Stand-in for iTween, the tween plug-in: only Hash, RotateTo and ScaleTo, written from their callers.
 // The value really moves to its target over "time" after "delay", linear or with the easeInCubic and
-// easeOutCubic transitions that the callers name; a tween that starts stops the earlier one of its kind.
+// easeOutCubic transitions that the callers name; a tween that starts stops the earlier ones of its kind.
 using System.Collections;
 using UnityEngine;
 
@@ -36,11 +36,14 @@ public class iTween : MonoBehaviour
 	{
 		float time = Get (args, "time", 1f);
 		yield return new WaitForSeconds (Get (args, "delay", 0f));
-		foreach (iTween other in GetComponents<iTween> ())
-			if (other != this && other.scaling == scaling) {
+		foreach (iTween other in GetComponents<iTween> ()) {
+			if (other == this)
+				break;
+			if (other.scaling == scaling) {
 				other.StopAllCoroutines ();
 				Destroy (other);
 			}
+		}
 		bool local = args.ContainsKey ("islocal") && (bool)args ["islocal"];
 		Vector3 from = scaling ? transform.localScale : local ? transform.localEulerAngles : transform.eulerAngles;
 		Vector3 to = scaling ? (Vector3)args ["scale"] : new Vector3 (Get (args, "x", from.x), Get (args, "y", from.y), Get (args, "z", from.z));

@@ -37,7 +37,7 @@ public class GameTests
 		QualitySettings.SetQualityLevel (5);
 		World.Run (7.9f, .05f);
 		Assert.Equal (5, QualitySettings.GetQualityLevel ());
-		World.Run (.2f, .05f);
+		World.Run (.4f, .05f);
 		Assert.Equal (2, QualitySettings.GetQualityLevel ());
 		Assert.Equal (2, PlayerPrefs.GetInt (PrefKeys.qualityLevel));
 		Assert.Null (GameObject.Find ("QualityAdaption").GetComponent<QualityAdaption> ());

@@ -33,6 +33,7 @@ static class World
 		};
 		Application.LoadLevel (scene);
 		Host.Step (Frame);
+		Host.SceneBuilder = Scenes.Build;
 		Host.Step (Frame);
 	}
 
