@@ -38,7 +38,6 @@ namespace UnityEngine
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 		public override bool Equals (object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () ^ z.GetHashCode (); }
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
@@ -139,7 +138,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random generator = new System.Random ();
-		public static int seed { set { generator = new System.Random (value); } }
 		public static float value { get { return (float)generator.NextDouble (); } }
 		public static int Range (int min, int max) { return max > min ? generator.Next (min, max) : min; }
 		public static float Range (float min, float max) { return min + (max - min) * value; }
