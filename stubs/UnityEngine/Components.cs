@@ -149,8 +149,6 @@ namespace UnityEngine
 				return states [stateName];
 			}
 		}
-
-		internal override void ResetState () { states = new Dictionary<string, AnimationState> (); }
 	}
 
 	public class Collider : Component
