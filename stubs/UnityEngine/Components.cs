@@ -166,8 +166,8 @@ namespace UnityEngine
 			max = -min;
 			for (int i = 0; i < 8; i++) {
 				Vector3 p = transform.TransformPoint (center + Vector3.Scale (size / 2, new Vector3 ((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1)));
-				min = new Vector3 (Mathf.Min (min.x, p.x), Mathf.Min (min.y, p.y), Mathf.Min (min.z, p.z));
-				max = new Vector3 (Mathf.Max (max.x, p.x), Mathf.Max (max.y, p.y), Mathf.Max (max.z, p.z));
+				min = Vector3.Min (min, p);
+				max = Vector3.Max (max, p);
 			}
 		}
 	}

@@ -39,7 +39,7 @@ namespace UnityEngine
 			}
 			while (fixedTime + Time.fixedDeltaTime <= Time.time) {
 				fixedTime += Time.fixedDeltaTime;
-				foreach (Rigidbody r in objects.Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<Rigidbody> ()).ToList ())
+				foreach (Rigidbody r in Active<Rigidbody> ())
 					r.position += r.velocity * Time.fixedDeltaTime;
 				Each ("FixedUpdate");
 				Triggers ();
@@ -60,9 +60,15 @@ namespace UnityEngine
 				Load ();
 		}
 
+		// A snapshot of the components of type T on the active objects.
+		internal static List<T> Active<T> () where T : class
+		{
+			return objects.Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<T> ()).ToList ();
+		}
+
 		static IEnumerable<MonoBehaviour> Live ()
 		{
-			return objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (b => b.enabled).ToList ();
+			return Active<MonoBehaviour> ().Where (b => b.enabled).ToList ();
 		}
 
 		static void Each (string message)
@@ -174,7 +180,7 @@ namespace UnityEngine
 
 		static void Triggers ()
 		{
-			List<BoxCollider> colliders = objects.Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<BoxCollider> ()).Where (c => c.enabled).ToList ();
+			List<BoxCollider> colliders = Active<BoxCollider> ().Where (c => c.enabled).ToList ();
 			var now = new HashSet<Tuple<Collider, Collider>> ();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
@@ -184,7 +190,7 @@ namespace UnityEngine
 						continue;
 					a.WorldBounds (out amin, out amax);
 					b.WorldBounds (out bmin, out bmax);
-					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z)
+					if (Enumerable.Range (0, 3).Any (axis => amin [axis] > bmax [axis] || bmin [axis] > amax [axis]))
 						continue;
 					var pair = Tuple.Create<Collider, Collider> (a, b);
 					now.Add (pair);
@@ -201,7 +207,7 @@ namespace UnityEngine
 		{
 			GameObject over = null;
 			RaycastHit hit;
-			foreach (Camera cam in objects.Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<Camera> ()).Where (c => c.enabled).ToList ())
+			foreach (Camera cam in Active<Camera> ().Where (c => c.enabled))
 				if (over == null && Physics.Raycast (cam.ScreenPointToRay (Input.mousePosition), out hit, 1000))
 					over = hit.collider.gameObject;
 			if (over != mouseOver) {
@@ -347,21 +353,18 @@ namespace UnityEngine
 		public static bool Raycast (Ray ray, out RaycastHit hit, float distance, int layerMask = -1)
 		{
 			hit = new RaycastHit { distance = distance };
-			foreach (BoxCollider c in Host.objects.Where (o => o.activeInHierarchy && (layerMask & 1 << o.layer) != 0).SelectMany (o => o.GetComponents<BoxCollider> ()).ToList ()) {
-				if (!c.enabled)
-					continue;
+			foreach (BoxCollider c in Host.Active<BoxCollider> ().Where (c => c.enabled && (layerMask & 1 << c.gameObject.layer) != 0)) {
 				// The ray in the box's own space, where the box is axis-aligned.
 				Vector3 o = c.transform.InverseTransformPoint (ray.origin) - c.center, d = c.transform.InverseTransformPoint (ray.origin + ray.direction) - c.center - o;
 				float near = 0, far = hit.distance;
 				for (int axis = 0; axis < 3 && near <= far; axis++) {
-					float oa = axis == 0 ? o.x : axis == 1 ? o.y : o.z, da = axis == 0 ? d.x : axis == 1 ? d.y : d.z;
-					float half = (axis == 0 ? c.size.x : axis == 1 ? c.size.y : c.size.z) / 2;
-					if (Mathf.Abs (da) < 1e-8f) {
-						if (Mathf.Abs (oa) > half)
+					float half = c.size [axis] / 2;
+					if (Mathf.Abs (d [axis]) < 1e-8f) {
+						if (Mathf.Abs (o [axis]) > half)
 							far = -1;
 						continue;
 					}
-					float t1 = (-half - oa) / da, t2 = (half - oa) / da;
+					float t1 = (-half - o [axis]) / d [axis], t2 = (half - o [axis]) / d [axis];
 					near = Mathf.Max (near, Mathf.Min (t1, t2));
 					far = Mathf.Min (far, Mathf.Max (t1, t2));
 				}
