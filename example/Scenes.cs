@@ -282,8 +282,9 @@ public static class Scenes
 		manager.clickToStartUI = Panel<CardboardClickToJump> ("ClickToJump", root.transform, new Vector3 (0, -5, 5));
 		manager.showLevelNameUI = Panel<CardboardUIObject> ("LevelName", root.transform, new Vector3 (0, 6, 8));
 		Add<BillboardObject> ("LevelNameText", Vector3.zero, manager.showLevelNameUI.transform).lookAt = head.transform;
-		manager.clickToRestartUI = Panel<CardboardClickToRestart> ("ClickToRestart", root.transform, new Vector3 (-2, 0, 5));
-		var quit = Add<CardboardClickToQuit> ("ClickToQuitButton", new Vector3 (4, 0, 0), manager.clickToRestartUI.transform);
+		// The root turns with the head's yaw, so each panel is reached by pitch alone: restart ahead, quit below it.
+		manager.clickToRestartUI = Panel<CardboardClickToRestart> ("ClickToRestart", root.transform, new Vector3 (0, 0, 5));
+		var quit = Add<CardboardClickToQuit> ("ClickToQuitButton", new Vector3 (0, -3, 0), manager.clickToRestartUI.transform);
 		quit.gameObject.layer = uiLayer;
 		Box (quit, new Vector3 (3, 2, .2f));
 		manager.clickToNextLevel = Panel<CardboardClickToNextLevel> ("ClickToNextLevel", root.transform, new Vector3 (0, 0, 5));
@@ -291,7 +292,9 @@ public static class Scenes
 		var over = Add<GameOverScreen> ("GameOverScreen");
 		var overPanel = over.gameOverScreenParent = Make ("GameOverPanel", new Vector3 (0, 0, 10), root.transform);
 		Texts (over, overPanel.transform);
-		over.continueButton = MenuButton<Button> ("Continue", overPanel.transform.position, overPanel.transform).gameObject;
+		var continueButton = MenuButton<Button> ("Continue", overPanel.transform.position, overPanel.transform);
+		continueButton.action = "SelectAnother";
+		over.continueButton = continueButton.gameObject;
 		over.playAgainButton = MenuButton<Button> ("PlayAgain", overPanel.transform.position, overPanel.transform).gameObject;
 		over.selectAnotherButton = MenuButton<Button> ("SelectAnother", overPanel.transform.position, overPanel.transform).gameObject;
 		over.starRatingAudioClips = Clips ("stars", 6);

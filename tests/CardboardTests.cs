@@ -58,9 +58,7 @@ public class CardboardTests
 	{
 		World.Load ("GameplayScene");
 		int loads = Scenes.Loaded.Count;
-		GameController.singleton.EndGame (false);
-		GameObject.Find ("ClickToRestartButton").SendMessage ("OnClick");
-		Host.Step (World.Frame);
+		Gaze ("ClickToRestartButton");
 		Assert.Equal (loads + 1, Scenes.Loaded.Count);
 		Assert.Equal ("GameplayScene", Application.loadedLevelName);
 
@@ -78,9 +76,7 @@ public class CardboardTests
 		Assert.Equal ("MenuScene", Application.loadedLevelName);
 
 		World.Load ("GameplayScene");
-		GameController.singleton.EndGame (false);
-		GameObject.Find ("ClickToQuitButton").SendMessage ("OnClick");
-		Host.Step (World.Frame);
+		Gaze ("ClickToQuitButton");
 		Assert.Equal ("MenuScene", Application.loadedLevelName);
 
 		World.Load ("GameplayScene");
@@ -88,6 +84,15 @@ public class CardboardTests
 		GameObject.Find ("ClickToQuitButton").GetComponent<CardboardClickToQuit> ().fullAppQuit = true;
 		GameObject.Find ("ClickToQuitButton").SendMessage ("OnClick");
 		Assert.True (Host.HasQuit);
+	}
+
+	// After a failed jump, the head turns at the button and holds still for the trigger time.
+	static void Gaze (string button)
+	{
+		World.Run (4.6f);
+		GameController.singleton.EndGame (false);
+		CardboardManager.singleton.centerCamera.transform.LookAt (GameObject.Find (button).transform);
+		World.Run (CardboardManager.singleton.triggerTime + .5f);
 	}
 
 	[Fact]

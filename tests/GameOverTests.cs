@@ -82,8 +82,8 @@ public class GameOverTests
 	[Fact]
 	public void GameOverButtonsAndKeysRestartOrLeave ()
 	{
-		EndJump (false, new LevelScore ());
-		GameController.singleton.gameOverScreen.DoButtonAction ("SelectAnother");
+		EndJump (true, new LevelScore ());
+		World.Click (GameObject.Find ("Continue"));
 		Host.Step (World.Frame);
 		Assert.Equal ("MenuScene", Application.loadedLevelName);
 
