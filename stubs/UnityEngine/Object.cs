@@ -207,18 +207,15 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
-		internal List<Coroutine> routines = new List<Coroutine> ();
 
 		internal override void ResetState ()
 		{
 			awoken = started = false;
-			routines = new List<Coroutine> ();
 		}
 
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
 			var c = new Coroutine { routine = routine, owner = this };
-			routines.Add (c);
 			Host.routines.Add (c);
 			c.Step ();
 			return c;
@@ -228,9 +225,8 @@ namespace UnityEngine
 
 		public void StopAllCoroutines ()
 		{
-			foreach (Coroutine c in routines)
+			foreach (Coroutine c in Host.routines.Where (c => c.owner == this))
 				c.done = true;
-			routines.Clear ();
 		}
 
 		public void Invoke (string methodName, float time) { StartCoroutine (InvokeLater (methodName, time)); }
