@@ -122,16 +122,16 @@ namespace UnityEngine
 
 	public static class AudioListener { public static float volume = 1; }
 
-	// isPlaying holds for the clip's length after Play (always while looping); no sound is made.
+	// isPlaying holds from Play for the clip's length (until Stop while looping); no sound is made.
 	public class AudioSource : Behaviour
 	{
 		float startTime, playing;
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
 		public bool loop;
-		public bool isPlaying { get { return !destroyed && clip != null && Time.unscaledTime - startTime < (loop ? float.MaxValue : playing); } }
+		public bool isPlaying { get { return !destroyed && clip != null && playing > 0 && (loop || Time.unscaledTime - startTime < playing); } }
 		public void Play () { startTime = Time.unscaledTime; playing = clip == null ? 0 : clip.length; }
-		public void Stop () { playing = 0; loop = false; }
+		public void Stop () { playing = 0; }
 	}
 
 	public class AnimationClip : Object { }
