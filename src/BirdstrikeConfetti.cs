@@ -85,6 +85,11 @@ public class BirdstrikeConfetti : MonoBehaviour {
 			piece.localRotation *= Quaternion.Euler(angularVelocities[i] * Time.deltaTime);
 		}
 	}
+
+	void OnDestroy() {
+		Destroy(orangeMat);
+		Destroy(redMat);
+	}
     #endregion
 
     #region Public

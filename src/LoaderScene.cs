@@ -129,8 +129,8 @@ public class LoaderScene : MonoBehaviour
 		
 		while (true)
 		{
-			// Alpha moves at speed per second, so 0 to 1 at speed 1 ends near 0.95 s. For the
-			// first 2 s alpha keeps being pinned to endVal; after that the material is left alone.
+			// Alpha moves at speed per second, so 0 to 1 at speed 1 ends near 0.95 s. Once it
+			// reaches endVal the fade ends; if it hasn't within 2 s the material is left alone.
 			if(Time.time - startTime < 2)
 			{
 				newColor = m.color; 
@@ -148,7 +148,7 @@ public class LoaderScene : MonoBehaviour
 				{
 					newColor.a = endVal; 
 					m.color = newColor;
-					yield return false;
+					yield break;
 				}
 			}
 			yield return null;

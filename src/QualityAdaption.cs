@@ -52,7 +52,7 @@ public class QualityAdaption : MonoBehaviour
 			// e.g. the fourth with 3.
 			if(currentAverageFps < LowerFPSThreshold && timesCheckedSoFar == numTimesToCheckFPS)
 			{
-                QualitySettings.SetQualityLevel(2);
+                QualitySettings.SetQualityLevel(Mathf.Min(2, QualitySettings.GetQualityLevel()));
 				
 				Debug.Log("Reducing Quality Level to: " + QualitySettings.names[QualitySettings.GetQualityLevel()] + " -- Saving to playerprefs!");
 				PlayerPrefs.SetInt("qualityLevel", (int)QualitySettings.currentLevel);
