@@ -96,9 +96,9 @@ public class GameOverScreen : GameScreen
 
 	protected override void Awake ()
 	{
-		// Level flavor 6 switches to the checkpoint scoring used below: lower kiss and hug values
+		// The checkpoint flavor switches to the scoring used below: lower kiss and hug values
 		// and a rewind penalty in place of the bone bonus.
-		if (GameController.singleton.level.level_flavor == 6)
+		if (GameController.singleton.level.level_flavor == (int)LevelFlavors.LEVEL_FLAVOR_CHECKPOINT)
 			checkpointLevelFlavor = true;
 	}
 
@@ -207,7 +207,7 @@ public class GameOverScreen : GameScreen
 		
 		// Hugs are floored to a whole count, and that count is also what is added to the player
 		// totals.
-		int hugCount = Mathf.FloorToInt ((float)GameController.singleton.levelScore.hugs);
+		int hugCount = Mathf.FloorToInt (GameController.singleton.levelScore.hugs);
 		int hugScore = hugCount * 100;
 		if (checkpointLevelFlavor)
 			hugScore = hugCount * 5;
@@ -232,11 +232,9 @@ public class GameOverScreen : GameScreen
 		landingPoints.text = "+" + landingScore + " Bonus";
 		
 		
-		int boneScore = 0;
-		
 		// Each rewind costs 250, but it is subtracted only on checkpoint levels; elsewhere the
 		// line shows a flat bonus or penalty.
-		boneScore = GameController.singleton.levelScore.numRewinds * 250;
+		int boneScore = GameController.singleton.levelScore.numRewinds * 250;
 		if (checkpointLevelFlavor) {
 			bones.text = "Rewinds (-250 each):";
 			bonesPoints.text = "-" + boneScore;					
@@ -247,8 +245,7 @@ public class GameOverScreen : GameScreen
 		
 		#endregion
 		
-		int totalScore;
-		totalScore = kissScore + hugScore + plateScore + landingScore;
+		int totalScore = kissScore + hugScore + plateScore + landingScore;
 		if (checkpointLevelFlavor) {
 			// A failed jump always scores zero; success subtracts rewinds on checkpoint levels and
 			// adds 1000 elsewhere.
