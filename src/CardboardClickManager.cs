@@ -56,7 +56,7 @@ public class CardboardClickManager : MonoBehaviour {
 	{
 		// Gaze input stays off for gazeDelay seconds after start, e.g. until 2.5 s.
 		gazeNextTime = Time.time + gazeDelay;
-		UpdateTimerPercent(Mathf.Clamp(0, 0, 1));
+		UpdateTimerPercent(0f);
 	}
 	
 	public void RaycastUI()

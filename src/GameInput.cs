@@ -342,7 +342,7 @@ public class GameInput : MonoBehaviour
 		//accelerometer calibration routine (calibrates the starting point of the device)
 		if (Options.UseAccelerometerMove) {
 			int count = 0;
-			Vector3 total = Vector2.zero;
+			Vector3 total = Vector3.zero;
 			//wait for the accelarometer readings to converge (usually within first 10 frames)
 			while (count < 10) {
 				// Device axes are swapped, with y sent to x and negated x sent to y, and scaled by

@@ -577,7 +577,7 @@ public class LevelSelectScreen : GameScreen
 			cam.enabled = true;
 		
 		Vector3 newCamPos = camT.localPosition;
-		newCamPos.z = camStartingLocalZPosition + 0f;
+		newCamPos.z = camStartingLocalZPosition;
 		
 		camT.localPosition = newCamPos;
 		camT.localRotation = camStartingLocalRotation;

@@ -35,7 +35,7 @@ public class QualityAdaption : MonoBehaviour
 	{
 		numberOfDataPoints++;	
 		// Running mean: after samples 30 and 20 the average is 25.
-		currentAverageFps += (newFPS - currentAverageFps) / (float)numberOfDataPoints;
+		currentAverageFps += (newFPS - currentAverageFps) / numberOfDataPoints;
 		
 		return currentAverageFps;
 	}
